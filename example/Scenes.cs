@@ -10,7 +10,7 @@ using static Example.Build;
 
 namespace Example
 {
-	public static class Scenes
+	public static partial class Scenes
 	{
 		public const string First = "FirstScene";
 		public static readonly string[] ArenaNames = { "فصل اول", "فصل دوم", "فصل سوم", "فصل چهارم", "فصل پنجم", "فصل ششم", "فصل هفتم" };
@@ -27,6 +27,7 @@ namespace Example
 		{
 			UnityHost.RegisterScene(First, FirstScene);
 			UnityHost.RegisterScene("LevelManager", LevelManager);
+			UnityHost.RegisterScene("level_01", Level);
 		}
 
 		public static void FirstScene()
@@ -84,6 +85,10 @@ namespace Example
 			esc.startCanvas = Ui("startCanvas", null);
 			esc.sOtherPanel = Panel("sOtherPanel", canvas);
 			esc.Exiter = Panel("Exiter", canvas);
+
+			// The free coins' video button, open again each second, and the spinner shown while lists load.
+			Button("videoCoinButton", managers.transform).AddComponent<videoButton>();
+			Ui("loadingIcon", managers.transform, true, typeof(Image), typeof(loading)).GetComponent<loading>().speed = 90;
 
 			GameObject scoreText = Label("scoreText", canvas), coinText = Label("coinText", canvas);
 			for (int i = 0; i < 7; i++) ArenaPanel(i + 1, canvas, managers, esc.levelCount, scoreText, coinText);

@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	public class SceneVisualTests : Level
+	{
+		[Fact]
+		public void MusicFollowsTheSoundRequestsAcrossScenes()
+		{
+			PlayerPrefs.SetInt("pSoundStat", 1);
+			Open(3, 2);
+			AudioSource music = GameObject.Find("BackMusic").GetComponent<AudioSource>();
+			Assert.True(music.isPlaying);
+			Assert.Equal(3, PlayerPrefs.GetInt("pSoundStat"));
+			gm.sounderOffOn(2);
+			UnityHost.Frame();
+			Assert.False(music.isPlaying);
+			Assert.Equal(4, PlayerPrefs.GetInt("pSoundStat"));
+			gm.levelLoaderScene();
+			UnityHost.Frames(2);
+			Assert.Equal("LevelManager", UnityHost.ActiveScene);
+			Assert.True(music.gameObject.activeInHierarchy);
+			gm.sounderOffOn(1);
+			UnityHost.Frame();
+			Assert.True(music.isPlaying);
+			NoErrors();
+		}
+
+		[Fact]
+		public void BackgroundAndFirstTapInTheLevel()
+		{
+			Open(3, 2);
+			Assert.Equal("back3", GameObject.Find("background").GetComponent<SpriteRenderer>().sprite.name);
+			// The first tap anywhere offers the video hint.
+			Input.SetPointer(5, 5, true);
+			UnityHost.Frame();
+			Assert.True(gm.videoHelpPanel.activeSelf);
+			Assert.Equal(1, gm.videoHelpButton.GetComponent<videoIcon>().touchSelected);
+			NoErrors();
+		}
+
+		[Fact]
+		public void SpinnerVideoButtonAndFingerLine()
+		{
+			Boot();
+			GameObject button = GameObject.Find("videoCoinButton");
+			Assert.False(button.GetComponent<Button>().enabled);
+			Assert.Equal(Color.gray, button.GetComponent<Image>().color);
+			UnityHost.Frames(61);
+			Assert.True(button.GetComponent<Button>().enabled);
+			Assert.Equal(Color.white, button.GetComponent<Image>().color);
+			// 90 degrees a second, turning backwards.
+			Assert.InRange(GameObject.Find("loadingIcon").transform.localRotation.eulerAngles.z, 260f, 271f);
+
+			// The finger draws a line while held, and the line goes when it lifts.
+			Open(3, 2);
+			Input.SetPointer(200, 300, true);
+			UnityHost.Frame();
+			Input.SetPointer(260, 300, true);
+			UnityHost.Frame();
+			LineRenderer line = GameObject.Find("line(Clone)").GetComponent<LineRenderer>();
+			Assert.True(line.positionCount >= 1);
+			Input.SetPointer(260, 300, false);
+			UnityHost.Frames(2);
+			Assert.Null(GameObject.Find("line(Clone)"));
+			NoErrors();
+		}
+	}
+}
