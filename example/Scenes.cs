@@ -28,6 +28,7 @@ namespace Example
 			UnityHost.RegisterScene(First, FirstScene);
 			UnityHost.RegisterScene("LevelManager", LevelManager);
 			UnityHost.RegisterScene("level_01", Level);
+			UnityHost.RegisterScene("menu_01", Menu);
 		}
 
 		public static void FirstScene()
@@ -89,6 +90,12 @@ namespace Example
 			// The free coins' video button, open again each second, and the spinner shown while lists load.
 			Button("videoCoinButton", managers.transform).AddComponent<videoButton>();
 			Ui("loadingIcon", managers.transform, true, typeof(Image), typeof(loading)).GetComponent<loading>().speed = 90;
+
+			DailyChallenge(esc.dailyChallangePanel);
+			Obj("typoParent", canvas);
+			GameObject notice = Label("achiveNotice", managers.transform);
+			AchievementsPanel(Panel("achivePanel", canvas), notice, esc.backtoryManager);
+			Obj("backToMenu", managers.transform, true, typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(menu_load));
 
 			GameObject scoreText = Label("scoreText", canvas), coinText = Label("coinText", canvas);
 			for (int i = 0; i < 7; i++) ArenaPanel(i + 1, canvas, managers, esc.levelCount, scoreText, coinText);

@@ -21,16 +21,20 @@ namespace Tests
 			WaitForPuzzle();
 		}
 
-		/// A stuck walk reloads the scene: run until a puzzle stands.
+		/// A stuck walk reloads the scene, and its random walk is seeded by the clock's second: run, in real time, until a puzzle stands.
 		protected void WaitForPuzzle()
 		{
 			UnityHost.Frame();
-			Assert.True(UnityHost.RunUntil(() =>
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			while (true)
 			{
 				GameObject g = GameObject.Find("GameManager");
 				gm = g == null ? null : g.GetComponent<gameManager>();
-				return gm != null && gm.javabLockList.Count > 0 && !gm.loadImage.activeSelf && UnityHost.ActiveScene == "level_01";
-			}, 200));
+				if (gm != null && gm.javabLockList.Count > 0 && !gm.loadImage.activeSelf && UnityHost.ActiveScene == "level_01") break;
+				Assert.True(clock.ElapsedMilliseconds < 8000, "no puzzle");
+				System.Threading.Thread.Sleep(5);
+				UnityHost.Frame();
+			}
 			UnityHost.Frame();
 		}
 
