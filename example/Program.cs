@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,10 +13,14 @@ namespace Example
 		public static int Main(string[] args)
 		{
 			string data = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "playerdata");
+			JObject settings = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
+			using GameServer.Server server = GameServer.Server.Start(Scenes.ServerSeed, (int)settings["serverPort"]);
 			UnityHost.Reset(data);
 			Scenes.Register();
+			Scenes.Connect((string)settings["serverHost"], server.Port);
 			UnityHost.LoadFirstScene(Scenes.First);
 			UnityHost.Frames(10);
+			UnityHost.Settle();
 			Show();
 			foreach (string e in UnityHost.Errors) Console.Error.WriteLine("error: " + e);
 			return UnityHost.Errors.Count == 0 ? 0 : 1;

@@ -23,6 +23,16 @@ namespace Example
 		/// Entries of a word file split on '\n', as escManager.creatChallangeJavab and gameManager count them.
 		public static List<int> LevelCounts() { return ArenaWords().Select(t => t.text.Split('\n').Length).ToList(); }
 
+		/// The seed that the game-server stand-in starts from, shipped beside the example.
+		public static string ServerSeed = Path.Combine(AppContext.BaseDirectory, "server-seed.json");
+
+		/// Points the scripts' server addresses (LorbeTo.URL, the Backtory address) at the game-server stand-in.
+		public static void Connect(string host, int port)
+		{
+			LorbeTo.LorbeTo.URL = "http://" + host + ":" + port + "/game/";
+			Backtory.Core.Public.BacktoryConfig.Address = "http://" + host + ":" + port + "/backtory";
+		}
+
 		public static void Register()
 		{
 			UnityHost.RegisterScene(First, FirstScene);
@@ -91,6 +101,7 @@ namespace Example
 			Button("videoCoinButton", managers.transform).AddComponent<videoButton>();
 			Ui("loadingIcon", managers.transform, true, typeof(Image), typeof(loading)).GetComponent<loading>().speed = 90;
 
+			Online(canvas, esc);
 			DailyChallenge(esc.dailyChallangePanel);
 			Obj("typoParent", canvas);
 			GameObject notice = Label("achiveNotice", managers.transform);

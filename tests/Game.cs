@@ -15,11 +15,20 @@ namespace Tests
 	{
 		protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
+		/// One game-server stand-in for the run, seeded anew for each test.
+		static GameServer.Server shared;
+		protected static GameServer.Server server
+		{
+			get { return shared ?? (shared = GameServer.Server.Start(Scenes.ServerSeed)); }
+		}
+
 		protected Game()
 		{
 			UnityHost.Reset(dataPath);
 			Tapsell.Reset();
 			Scenes.Register();
+			server.Seed(Scenes.ServerSeed);
+			Scenes.Connect("127.0.0.1", server.Port);
 		}
 
 		public virtual void Dispose()

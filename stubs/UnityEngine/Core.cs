@@ -293,6 +293,8 @@ namespace UnityEngine
 			{
 				object o = t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t)
 					: System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (Serialized(f) && f.FieldType != t && f.GetValue(o) == null) f.SetValue(o, DefaultFor(f.FieldType));
 				return o;
 			}
 			return null;
