@@ -184,6 +184,15 @@ namespace Example
 			gm.rewPop = Ui("rewPop", canvas, false, typeof(Image));
 			Label("Text", gm.rewPop.transform);
 
+			// The league's video panel: a completed video gives a new random league level.
+			changeLevel cl = Obj("changeLevel").AddComponent<changeLevel>();
+			cl.gManager = gmObj;
+			cl.VideoHelpButton = Button("leagueVideoButton", gm.timePausePanel.transform, false);
+			cl.videoPanel = Panel("leagueVideoPanel", canvas);
+			cl.playButton = Button("leagueVideoPlay", cl.videoPanel.transform);
+			cl.playButton.GetComponent<UnityEngine.UI.Button>().enabled = false;
+			cl.playButton.GetComponent<Image>().color = Color.gray;
+
 			GameObject back = Obj("background", null, true, typeof(SpriteRenderer), typeof(backChanger));
 			back.GetComponent<backChanger>().gManager = gmObj;
 			back.GetComponent<backChanger>().backSprit = Enumerable.Range(1, 7).Select(i => Sprite("back" + i)).ToList();

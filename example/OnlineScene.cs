@@ -103,5 +103,30 @@ namespace Example
 			lt.userLevelText = Label("profileUserLevel", profile);
 			return lt;
 		}
+
+		/// The league's countdown and reward from the Backtory backend, and the sound buttons.
+		static void LeagueClock(Transform canvas, LorbeTo.LorbeTo lt)
+		{
+			timeManager tm = Obj("timeManager").AddComponent<timeManager>();
+			Transform league = lt.leaguePanel.transform;
+			tm.challengDates = new List<string> { "", "", "" };
+			tm.timerText = Label("timeManagerText", league);
+			tm.playLeagueButton = lt.playLeagueButton;
+			tm.rewardButton = Button("timeRewardButton", league, false);
+			tm.leagueIcon = lt.leagueIcon;
+			tm.leagueIconTab = lt.leagueIconTab;
+			tm.soundOn = Button("soundOn", canvas);
+			tm.soundOff = Button("soundOff", canvas);
+			tm.messagePanel = Panel("timeRewardPanel", canvas);
+			tm.message1 = Label("timeMessage1", tm.messagePanel.transform);
+			tm.message2 = Label("timeMessage2", tm.messagePanel.transform);
+			tm.rCoinText = Label("timeRCoin", tm.messagePanel.transform);
+			tm.rScoreText = Label("timeRScore", tm.messagePanel.transform);
+			tm.rRHText = Label("timeRRH", tm.messagePanel.transform);
+			tm.rFHText = Label("timeRFH", tm.messagePanel.transform);
+			tm.messagerText = Label("timeMessager", canvas);
+			tm.pop = Popup("timePop");
+			tm.parenterLeagueReward = lt.parenterLeagueReward;
+		}
 	}
 }

@@ -101,7 +101,7 @@ namespace Example
 			Button("videoCoinButton", managers.transform).AddComponent<videoButton>();
 			Ui("loadingIcon", managers.transform, true, typeof(Image), typeof(loading)).GetComponent<loading>().speed = 90;
 
-			Online(canvas, esc);
+			LeagueClock(canvas, Online(canvas, esc));
 			DailyChallenge(esc.dailyChallangePanel);
 			Obj("typoParent", canvas);
 			GameObject notice = Label("achiveNotice", managers.transform);

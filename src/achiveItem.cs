@@ -737,7 +737,7 @@ public class achiveItem : MonoBehaviour {
             // locally only.
             if (PlayerPrefs.GetInt("isBacktoryLogin") == 1 )
             {
-                backtoryManager1.SendMessage("messageForSaveData");
+                backtoryManager1.SendMessage("onSendUserData");
 
             }
 

@@ -288,9 +288,9 @@ public class escManager : MonoBehaviour
 
             if (PlayerPrefs.GetInt("pLeagueState") == 1)
             {
-                backtoryManager.SendMessage("sendLeageScore");
+                backtoryManager.SendMessage("onSendLeaderboard", 4);
             }
-            backtoryManager.SendMessage("onGetLeagePlayerRank", ID);
+            backtoryManager.SendMessage("onGetTopPlayers", 4);
             
         }
         else
