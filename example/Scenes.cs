@@ -102,6 +102,7 @@ namespace Example
 			Ui("loadingIcon", managers.transform, true, typeof(Image), typeof(loading)).GetComponent<loading>().speed = 90;
 
 			LeagueClock(canvas, Online(canvas, esc));
+			FreeCoinsAndAds(canvas);
 			DailyChallenge(esc.dailyChallangePanel);
 			Obj("typoParent", canvas);
 			GameObject notice = Label("achiveNotice", managers.transform);

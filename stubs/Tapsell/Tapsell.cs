@@ -1,7 +1,7 @@
 // Stand-in for the Tapsell ad SDK's missing half (class Tapsell, TapsellNativeBannerAd), compiled beside
 // src/TapsellSDK/TapsellSDK.cs, whose types it uses. No ads are fetched: a request fills at the next frame
-// with a new ad for the zone (no network when Application.internetReachability is NotReachable), and a
-// shown video finishes completed and rewarded unless the host or a test asked for the next to be incomplete.
+// with a new ad for the zone (no network when Application.internetReachability is NotReachable), a filled
+// banner shows, and a shown video finishes completed and rewarded unless the host or a test asked for the next to be incomplete.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -63,8 +63,7 @@ namespace TapsellSDK
 			Action<string> onNoAdAvailable, Action<TapsellError> onError, Action<string> onNoNetwork, Action<string> onHideBanner)
 		{
 			if (!Online) { Later(() => onNoNetwork(zoneId)); return; }
-			if (!bannerShown.ContainsKey(zoneId)) bannerShown[zoneId] = true;
-			Later(() => onRequestFilled(zoneId));
+			Later(() => { bannerShown[zoneId] = true; onRequestFilled(zoneId); });
 		}
 		public static void showBannerAd(string zoneId) { bannerShown[zoneId] = true; }
 		public static void hideBannerAd(string zoneId) { bannerShown[zoneId] = false; }

@@ -75,16 +75,16 @@ namespace UnityEngine
 			for (int i = 0; i < maxFrames; i++)
 			{
 				if (done()) return true;
-				if (Busy) Thread.Sleep(2);
+				if (outstanding > 0 || coroutines.Any(c => !c.done && c.waitingOn is WWW w && !w.isDone)) Thread.Sleep(2);
 				Frame();
 			}
 			return done();
 		}
 
-		/// True while an HTTP call or a posted answer is still on its way.
+		/// True while an HTTP call, or the coroutine or posted answer that takes it up, is still on its way.
 		public static bool Busy
 		{
-			get { return outstanding > 0 || !posted.IsEmpty || coroutines.Any(c => !c.done && c.waitingOn is WWW w && !w.isDone); }
+			get { return outstanding > 0 || !posted.IsEmpty || coroutines.Any(c => !c.done && c.waitingOn is WWW); }
 		}
 
 		/// Runs frames until no HTTP answer is on its way, then one more frame.

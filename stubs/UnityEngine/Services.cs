@@ -255,16 +255,18 @@ namespace UnityEngine
 		public static readonly List<string> Calls = new List<string>();
 		public readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; Record("new", args); }
+		AndroidJavaObject(string name, bool answer) { className = name; }
 		protected void Record(string method, object[] args)
 		{
 			Calls.Add(className + "." + method + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject j ? j.className : a is AndroidJavaProxy p ? p.javaInterface : a?.ToString() ?? "null")) + ")");
 		}
-		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
+		/// What a call answers: a new object, named after the call that gave it, or the type's default.
+		T Answer<T>(string method) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + method, true) : default(T); }
 		public void Call(string method, params object[] args) { Record(method, args); }
-		public T Call<T>(string method, params object[] args) { Record(method, args); return Answer<T>(); }
+		public T Call<T>(string method, params object[] args) { Record(method, args); return Answer<T>(method); }
 		public void CallStatic(string method, params object[] args) { Record(method, args); }
-		public T CallStatic<T>(string method, params object[] args) { Record(method, args); return Answer<T>(); }
-		public T GetStatic<T>(string field) { Record(field, new object[0]); return Answer<T>(); }
+		public T CallStatic<T>(string method, params object[] args) { Record(method, args); return Answer<T>(method); }
+		public T GetStatic<T>(string field) { Record(field, new object[0]); return Answer<T>(field); }
 		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
