@@ -35,7 +35,19 @@ namespace Tests
 			Open(1, 8);
 			FirstTap();
 			var cells = AnswerCells(0);
-			Swipe(cells);
+			// Held over the letters: selected, sounded, previewed and trailed by the line.
+			foreach (GameObject c in cells)
+			{
+				Vector3 p = Screen(c);
+				Input.SetPointer(p.x, p.y, true);
+				UnityHost.Frame();
+			}
+			Assert.Equal(cells, gm.javabSelect);
+			Assert.Equal(gm.javabha[0], gm.javabView.GetComponent<Text>().text);
+			Assert.All(cells, c => Assert.Equal(1, c.GetComponent<AudioSource>().oneShots));
+			Assert.True(GameObject.Find("drawLine").GetComponent<LineRenderer>().positionCount > 0);
+			Input.SetPointer(Screen(cells.Last()).x, Screen(cells.Last()).y, false);
+			UnityHost.Frame();
 			Assert.Equal(gm.javabha[0], gm.DJavabha[0]);
 			Assert.Equal(1, gm.javabState[0]);
 			Assert.Empty(gm.javabSelect);
