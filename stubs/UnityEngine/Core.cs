@@ -38,12 +38,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return Cloner.Clone(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Cloner.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			T c = Cloner.Clone(original, null, null);
-			Cloner.GameObjectOf(c).transform.SetParent(parent, false);
-			return c;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -120,8 +114,6 @@ namespace UnityEngine
 			foreach (Transform ch in transform.children.ToList())
 				foreach (GameObject g in ch.gameObject.SelfAndDescendants()) yield return g;
 		}
-		public bool CompareTag(string t) { return tag == t; }
-
 		/// Rule 5: every MonoBehaviour of the object that has the method, public or not.
 		public void SendMessage(string methodName) { UnityHost.Send(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { UnityHost.Send(this, methodName, value, true); }
@@ -135,7 +127,6 @@ namespace UnityEngine
 		{
 			return UnityHost.sceneObjects.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
 
 	public class Component : Object
@@ -147,10 +138,8 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 	}
 
 	public class Behaviour : Component
@@ -170,7 +159,6 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabled_ && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine
@@ -193,7 +181,6 @@ namespace UnityEngine
 			if (!co.done) UnityHost.coroutines.Add(co);
 			return co;
 		}
-		public void StopAllCoroutines() { foreach (Coroutine c in UnityHost.coroutines.Where(c => c.owner == this)) c.done = true; }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -248,17 +235,14 @@ namespace UnityEngine
 			}
 		}
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 		public void SetAsFirstSibling() { if (parent_ != null) { parent_.children.Remove(this); parent_.children.Insert(0, this); } }
 		public void SetAsLastSibling() { if (parent_ != null) { parent_.children.Remove(this); parent_.children.Add(this); } }
 		public int GetSiblingIndex() { return parent_ == null ? 0 : parent_.children.IndexOf(this); }
-		public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }
 	}
 
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition;
 	}
 
 	/// Rules 1 and 3: the serializer's defaults, and Instantiate's copy of a hierarchy.
@@ -340,7 +324,7 @@ namespace UnityEngine
 			map[src.transform] = g.transform;
 			Transform t = g.transform, st = src.transform;
 			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
-			if (st is RectTransform sr) { ((RectTransform)t).sizeDelta = sr.sizeDelta; ((RectTransform)t).anchoredPosition = sr.anchoredPosition; }
+			if (st is RectTransform sr) ((RectTransform)t).sizeDelta = sr.sizeDelta;
 			if (parent != null) { t.parent_ = parent; parent.children.Add(t); }
 			foreach (Component sc in src.components.Skip(1).Where(c => !c.destroyed))
 			{

@@ -36,7 +36,7 @@ namespace UnityEngine
 			while (posted.TryDequeue(out _)) { }
 			outstanding = 0; pendingScene = null; creatingAssets = building = false;
 			Log.Clear(); Errors.Clear(); ActiveScene = "";
-			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
+			Time.time = 0; Time.deltaTime = 0;
 			Input.Reset();
 			Application.Reset(persistentDataPath);
 			PlayerPrefs.Load();
@@ -94,7 +94,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameStep;
 			Time.time += FrameStep;
-			Time.frameCount++;
 			Input.BeginFrame();
 			while (posted.TryDequeue(out Action a)) Guard(a);
 

@@ -18,10 +18,9 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, Backspace }
+	public enum KeyCode { None, Escape }
 
 	/// Rule 10: the host sets what the pointer and keys do in the next frame; Down and Up come from the change between frames.
 	public static class Input
@@ -46,11 +45,10 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int b) { return b == 0 && button && !lastButton; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && !button && lastButton; }
 		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return keys.Contains(k) && !lastKeys.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return !keys.Contains(k) && lastKeys.Contains(k); }
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -110,7 +108,6 @@ namespace UnityEngine
 	{
 		static void Add(string s) { UnityHost.Log.Add(s); if (UnityHost.EchoLog) Console.WriteLine(s); }
 		public static void Log(object message) { Add(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message)
 		{
 			string s = message == null ? "Null" : message.ToString();
@@ -142,7 +139,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; dirty = true; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); dirty = true; }
 		public static void DeleteAll() { values.Clear(); dirty = true; }
 		public static void Save()
 		{
@@ -211,7 +207,7 @@ namespace UnityEngine
 		public void AddField(string name, int value) { AddField(name, value.ToString()); }
 	}
 
-	/// Rule 14: a real HTTP request; a form is POSTed url-encoded. error is empty on success, text the body.
+	/// Rule 14: a real HTTP POST of the form, url-encoded. error is empty on success, text the body.
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
@@ -221,7 +217,6 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
 
-		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
@@ -231,7 +226,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				HttpResponseMessage r = form == null ? await client.GetAsync(url) : await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
+				HttpResponseMessage r = await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
 				text = await r.Content.ReadAsStringAsync();
 				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 			}

@@ -32,8 +32,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool isPlaying;
-		public bool loop, mute;
-		public float volume = 1;
+		public bool loop;
 		public int oneShots;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -48,7 +47,7 @@ namespace UnityEngine
 	}
 	public class Collider2D : Behaviour { }
 	public class BoxCollider2D : Collider2D { }
-	public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
+	public class CircleCollider2D : Collider2D { }
 }
 
 namespace UnityEngine.UI
@@ -57,8 +56,8 @@ namespace UnityEngine.UI
 	public class Text : Graphic { public string text = ""; }
 	public class Image : Graphic { public Sprite sprite; }
 	public class RawImage : Graphic { public Texture texture; }
-	public class Button : Behaviour { public bool interactable = true; }
-	public class Slider : Behaviour { public float value, minValue, maxValue = 1; }
+	public class Button : Behaviour { }
+	public class Slider : Behaviour { public float value, maxValue = 1; }
 	public class InputField : Behaviour { public string text = ""; }
 }
 
