@@ -47,7 +47,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		internal bool isAsset;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
@@ -96,7 +95,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type t) { return components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c)); }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>()
 		{
@@ -136,7 +134,6 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
@@ -319,7 +316,6 @@ namespace UnityEngine
 			GameObject g = new GameObject(src.name, src.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
 			g.activeSelf_ = false;
 			g.tag = src.tag;
-			g.layer = src.layer;
 			map[src] = g;
 			map[src.transform] = g.transform;
 			Transform t = g.transform, st = src.transform;

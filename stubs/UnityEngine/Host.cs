@@ -161,11 +161,14 @@ namespace UnityEngine
 		internal static void Disabled(List<MonoBehaviour> wereLive)
 		{
 			foreach (MonoBehaviour m in wereLive)
-			{
-				if (m.gameObject.activeInHierarchy) continue;
-				foreach (Coroutine c in coroutines.Where(c => c.owner == m)) c.done = true;
-				Call(m, "OnDisable");
-			}
+				if (!m.gameObject.activeInHierarchy) Disable(m);
+		}
+
+		/// Its coroutines stop and OnDisable runs.
+		static void Disable(MonoBehaviour m)
+		{
+			foreach (Coroutine c in coroutines.Where(c => c.owner == m)) c.done = true;
+			Call(m, "OnDisable");
 		}
 
 		internal static void ScheduleDestroy(Object o, float t)
@@ -181,7 +184,7 @@ namespace UnityEngine
 			{
 				List<MonoBehaviour> live = LiveIn(g);
 				List<GameObject> all = g.SelfAndDescendants().ToList();
-				foreach (MonoBehaviour m in live) { foreach (Coroutine c in coroutines.Where(c => c.owner == m)) c.done = true; Call(m, "OnDisable"); }
+				foreach (MonoBehaviour m in live) Disable(m);
 				foreach (GameObject x in all) foreach (MonoBehaviour m in x.components.OfType<MonoBehaviour>()) if (m.awoken) Call(m, "OnDestroy");
 				g.transform.parent_?.children.Remove(g.transform);
 				foreach (GameObject x in all)
@@ -224,10 +227,15 @@ namespace UnityEngine
 		internal static void Call(MonoBehaviour m, string name)
 		{
 			MethodInfo mi = Find(m.GetType(), name, 0);
-			if (mi == null) return;
+			if (mi != null) Invoke(m, mi, null);
+		}
+
+		/// Calls the method; one that returns an IEnumerator runs as a coroutine, as Unity runs Start and messages.
+		static void Invoke(MonoBehaviour m, MethodInfo mi, object[] args)
+		{
 			Guard(() =>
 			{
-				object r = mi.Invoke(m, null);
+				object r = mi.Invoke(m, args);
 				if (r is IEnumerator e) m.StartCoroutine(e);
 			});
 		}
@@ -241,12 +249,7 @@ namespace UnityEngine
 				MethodInfo mi = (hasValue ? Find(m.GetType(), name, 1) : null) ?? Find(m.GetType(), name, 0);
 				if (mi == null) continue;
 				received = true;
-				object[] args = mi.GetParameters().Length == 1 ? new[] { value } : null;
-				Guard(() =>
-				{
-					object r = mi.Invoke(m, args);
-					if (r is IEnumerator e) m.StartCoroutine(e);
-				});
+				Invoke(m, mi, mi.GetParameters().Length == 1 ? new[] { value } : null);
 			}
 			if (!received) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
