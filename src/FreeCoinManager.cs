@@ -26,6 +26,7 @@ public class FreeCoinManager : MonoBehaviour
     {
         curIndex = PlayerPrefs.GetInt("pCurIndex");
         Debug.Log("curIndex adText = " + curIndex);
+        getAdText(curIndex);
 
         lastDay = PlayerPrefs.GetInt("pLastDayF");
         currentDay = System.DateTime.Now.Day;

@@ -21,6 +21,7 @@ namespace Tests
 			fc.bKD();
 			Assert.Equal(85, PlayerPrefs.GetInt("pcurrentCoin"));
 			Assert.Equal(2, Application.OpenedUrls.Count);
+			UnityHost.Settle();
 			// On the next visit the links already paid stay hidden.
 			Boot();
 			fc = UnityHost.Named("freeCoinPanel").GetComponent<FreeCoinManager>();
@@ -34,7 +35,6 @@ namespace Tests
 			Assert.Contains("com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent)", AndroidJavaObject.Calls);
 			Assert.Equal(1, PlayerPrefs.GetInt("pRateCount"));
 
-			fc.getAdText(fc.curIndex);
 			UnityHost.Settle();
 			Assert.True(fc.adTextButton.activeSelf);
 			Assert.Equal("بازی تازه ما را ببینید", fc.adTextMessage.GetComponent<Text>().text);

@@ -111,6 +111,7 @@ namespace Tests
 			Boot();
 			LevCreat lc = OpenArena(7);
 			int end = esc.levelCount[6];
+			Assert.Equal(40, end);
 			Assert.Equal(2, lc.pageNumber);
 			lc.nextPanrl();
 			lc.nextPanrl();

@@ -120,6 +120,15 @@ namespace Tests
 			Assert.Equal(score, PlayerPrefs.GetInt("pscore"));
 			Assert.Equal(8, PlayerPrefs.GetInt("plastLevelOnlockedA1"));
 			Assert.Equal(4, PlayerPrefs.GetInt("pCurrentLevel"));
+
+			// After the arena's last level, next goes back to the level select.
+			Open(7, 40);
+			Assert.Equal(40, gm.allLevelCount[6]);
+			FirstTap();
+			for (int k = 0; k < gm.javabha.Count; k++) Find(k);
+			gm.restartLev();
+			UnityHost.Frame();
+			Assert.Equal("LevelManager", UnityHost.ActiveScene);
 			NoErrors();
 		}
 	}
