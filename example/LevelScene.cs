@@ -183,6 +183,7 @@ namespace Example
 			gm.resetTimeIcon = Button("resetTimeIcon", gm.timePausePanel.transform);
 			gm.rewPop = Ui("rewPop", canvas, false, typeof(Image));
 			Label("Text", gm.rewPop.transform);
+			br.rewPop = gm.rewPop;
 
 			// The league's video panel: a completed video gives a new random league level.
 			changeLevel cl = Obj("changeLevel").AddComponent<changeLevel>();
@@ -207,9 +208,6 @@ namespace Example
 				l.GetComponent<drawLineTest>().type = 2;
 				return l;
 			});
-
-			GameObject music = Obj("BackMusic", null, true, typeof(AudioSource), typeof(BackMusic));
-			music.GetComponent<BackMusic>().backMusic = Clip("backMusic");
 		}
 
 		static GameObject HelpPanel(string name, Transform canvas, GameObject gmObj)

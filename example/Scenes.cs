@@ -46,6 +46,9 @@ namespace Example
 			Camera();
 			Obj("FirstScene", null, true, typeof(FirstScene));
 			Obj("StratData", null, true, typeof(StratData));
+			// BackMusic keeps itself across scenes, so it stands in the scene that loads once.
+			GameObject music = Obj("BackMusic", null, true, typeof(AudioSource), typeof(BackMusic));
+			music.GetComponent<BackMusic>().backMusic = Clip("backMusic");
 		}
 
 		/// The hub: arena icons, level select panels and the hub's panels.

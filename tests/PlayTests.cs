@@ -88,6 +88,21 @@ namespace Tests
 			Assert.True(gm.bSendExWord.GetComponent<Button>().enabled);
 			UnityHost.Frames(400);
 			Assert.Equal(0, PlayerPrefs.GetInt("pHideCounters"));
+
+			// In the league a full book also adds 14 s to the level's time.
+			PlayerPrefs.SetInt("pHideCounters", 4);
+			PlayerPrefs.SetString("pHideWordsAllState", "");
+			PlayerPrefs.SetInt("pLeagueTime", 20);
+			PlayerPrefs.SetInt("pLeagueType", 2);
+			Open(1, 1, unlocked: 2, gameType: 2);
+			FirstTap();
+			int time = gm.maxLTime, score = PlayerPrefs.GetInt("pscore");
+			Swipe(BonusCells());
+			Assert.True(UnityHost.RunUntil(() => PlayerPrefs.GetInt("pcurrentCoin") == 50, 400));
+			Assert.Equal(score + 10, PlayerPrefs.GetInt("pscore"));
+			Assert.Equal(time + 14, gm.maxLTime);
+			Assert.True(gm.rewPop.activeSelf);
+			Assert.Equal("+ 14 s", gm.rewPop.GetComponentInChildren<Text>().text);
 			NoErrors();
 		}
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,14 +8,24 @@ namespace Tests
 {
 	public class SceneVisualTests : Level
 	{
-		[Fact]
-		public void MusicFollowsTheSoundRequestsAcrossScenes()
+		/// Every BackMusic in the scenes: Find gives one at a time, so each found one is renamed until none is left.
+		static List<AudioSource> Players()
 		{
-			PlayerPrefs.SetInt("pSoundStat", 1);
-			Open(3, 2);
-			AudioSource music = GameObject.Find("BackMusic").GetComponent<AudioSource>();
+			var found = new List<GameObject>();
+			for (GameObject g; (g = GameObject.Find("BackMusic")) != null; g.name = "counted") found.Add(g);
+			foreach (GameObject g in found) g.name = "BackMusic";
+			return found.Select(g => g.GetComponent<AudioSource>()).ToList();
+		}
+
+		[Fact]
+		public void MusicStartsOnceInTheFirstSceneAndFollowsTheSoundRequests()
+		{
+			Boot();
+			Assert.Equal("LevelManager", UnityHost.ActiveScene);
+			AudioSource music = Assert.Single(Players());
 			Assert.True(music.isPlaying);
 			Assert.Equal(3, PlayerPrefs.GetInt("pSoundStat"));
+			Open(3, 2);
 			gm.sounderOffOn(2);
 			UnityHost.Frame();
 			Assert.False(music.isPlaying);
@@ -21,7 +33,7 @@ namespace Tests
 			gm.levelLoaderScene();
 			UnityHost.Frames(2);
 			Assert.Equal("LevelManager", UnityHost.ActiveScene);
-			Assert.True(music.gameObject.activeInHierarchy);
+			Assert.Same(music, Assert.Single(Players()));
 			gm.sounderOffOn(1);
 			UnityHost.Frame();
 			Assert.True(music.isPlaying);

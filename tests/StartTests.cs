@@ -28,7 +28,8 @@ namespace Tests
 			string[] req = { "pArenaTwoReqCoin", "pArenaThreeReqCoin", "pArenaFourReqCoin", "pArenaFiveReqCoin", "pArenaSixReqCoin", "pArenaSevenReqCoin" };
 			for (int i = 1; i < req.Length; i++) Assert.True(PlayerPrefs.GetInt(req[i]) > PlayerPrefs.GetInt(req[i - 1]));
 			Assert.True(PlayerPrefs.GetInt(req[0]) > 0);
-			Assert.Equal(1, PlayerPrefs.GetInt("pSoundStat"));
+			// Sound on (1), which the music has already taken up (3).
+			Assert.Equal(3, PlayerPrefs.GetInt("pSoundStat"));
 			Assert.Equal(1, PlayerPrefs.GetInt("pFTimeLoad"));
 			// The hub showed its tutorial and marked it seen.
 			Assert.True(UnityHost.Named("panelBlur1").activeSelf);
