@@ -7,15 +7,6 @@ namespace Tests
 {
 	public class LeaguePlayTests : Level
 	{
-		void OpenLeague(int type, int leagueLevel = 3)
-		{
-			PlayerPrefs.SetInt("pLeagueTime", 20);
-			PlayerPrefs.SetInt("pLeagueType", type);
-			PlayerPrefs.SetInt("pLeagueLevel", leagueLevel);
-			Open(1, 8, gameType: 2);
-			FirstTap();
-		}
-
 		[Fact]
 		public void TimedLevelAddsTimeStopsAtZeroResetsAndSkips()
 		{

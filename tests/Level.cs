@@ -21,6 +21,16 @@ namespace Tests
 			WaitForPuzzle();
 		}
 
+		/// A league level (" pGameType" 2) of arena 1, with the video-hint offer closed.
+		protected void OpenLeague(int type, int leagueLevel = 3, int level = 8)
+		{
+			PlayerPrefs.SetInt("pLeagueTime", 20);
+			PlayerPrefs.SetInt("pLeagueType", type);
+			PlayerPrefs.SetInt("pLeagueLevel", leagueLevel);
+			Open(1, level, gameType: 2);
+			FirstTap();
+		}
+
 		/// A stuck walk reloads the scene, and its random walk is seeded by the clock's second: run, in real time, until a puzzle stands.
 		protected void WaitForPuzzle()
 		{

@@ -92,10 +92,7 @@ namespace Tests
 			// In the league a full book also adds 14 s to the level's time.
 			PlayerPrefs.SetInt("pHideCounters", 4);
 			PlayerPrefs.SetString("pHideWordsAllState", "");
-			PlayerPrefs.SetInt("pLeagueTime", 20);
-			PlayerPrefs.SetInt("pLeagueType", 2);
-			Open(1, 1, unlocked: 2, gameType: 2);
-			FirstTap();
+			OpenLeague(2, level: 1);
 			int time = gm.maxLTime, score = PlayerPrefs.GetInt("pscore");
 			Swipe(BonusCells());
 			Assert.True(UnityHost.RunUntil(() => PlayerPrefs.GetInt("pcurrentCoin") == 50, 400));
