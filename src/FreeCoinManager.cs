@@ -29,7 +29,7 @@ public class FreeCoinManager : MonoBehaviour
         getAdText(curIndex);
 
         lastDay = PlayerPrefs.GetInt("pLastDayF");
-        currentDay = System.DateTime.Now.Day;
+        currentDay = (System.DateTime.Now - System.DateTime.MinValue).Days;
 
         telChState = PlayerPrefs.GetInt("pTelChState");
 

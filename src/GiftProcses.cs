@@ -57,7 +57,7 @@ public class GiftProcses : MonoBehaviour
                 CCMusic.Play();
             }
             // Both counters can show the pop-up, so two pop-ups appear when both flags are 1.
-            if (typer == 0 && coinStat == 1)
+            if (typer == 0 && scoreStat == 1)
             {
                 RewardPop();
             }
@@ -99,8 +99,9 @@ public class GiftProcses : MonoBehaviour
 
                 if (timer > timeCounter)
                 {
+                    // Every interval that passed in this frame counts, up to scorePlus.
+                    giftScore = Mathf.Min(scorePlus, giftScore + (int)(timer / timeCounter));
                     timer = 0;
-                    giftScore++;
                     gameObject.GetComponent<Text>().text = (giftScore + " + ");
                     if (giftScore >= scorePlus)
                     {
@@ -121,8 +122,8 @@ public class GiftProcses : MonoBehaviour
 
                 if (timer > timeCounter)
                 {
+                    giftCoin = Mathf.Min(coinPlus, giftCoin + (int)(timer / timeCounter));
                     timer = 0;
-                    giftCoin++;
                     gameObject.GetComponent<Text>().text = (giftCoin + " + ");
                     if (giftCoin >= coinPlus)
                     {

@@ -15,6 +15,7 @@ public class TapsellNBanner : MonoBehaviour
     Sprite mySprite;
     RectTransform myrect;
     SpriteRenderer sr;
+    TapsellNativeBannerAd shownAd;
     public GameObject myImage;
     public GameObject nativeBaner;
    
@@ -27,9 +28,13 @@ public class TapsellNBanner : MonoBehaviour
 
     void Update()
     {
-        // Runs every frame once an ad exists, so the image is reassigned and onShown is reported
-        // each frame, not once.
-        showNBanner();
+        // Shows each ad once, on the first frame after it has been filled, so onShown is reported
+        // once per ad.
+        if (nativeAd != shownAd)
+        {
+            showNBanner();
+            shownAd = nativeAd;
+        }
     }
 
     void Awake()

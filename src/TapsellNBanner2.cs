@@ -14,6 +14,7 @@ public class TapsellNBanner2 : MonoBehaviour
     Sprite mySprite;
     RectTransform myrect;
     SpriteRenderer sr;
+    TapsellNativeBannerAd shownAd;
     public GameObject myImage;
     public GameObject nativeBaner;
    
@@ -26,8 +27,12 @@ public class TapsellNBanner2 : MonoBehaviour
 
     void Update()
     {
-        // Called every frame, so onShown is reported each frame while an ad is held.
-        showNBanner();
+        // Shows each ad once it is held, so onShown is reported once per ad.
+        if (nativeAd2 != shownAd)
+        {
+            showNBanner();
+            shownAd = nativeAd2;
+        }
     }
 
     void Awake()

@@ -68,8 +68,8 @@ public class bookResize : MonoBehaviour
 			// 0 and 23 of 10 shows 20.
 			coinTextRew.GetComponent<Text> ().text = ((hideCounter / maxVal) * 10).ToString ();
 			scoreTextRew.GetComponent<Text> ().text = ((hideCounter / maxVal) * 10).ToString ();
-			// Runs every frame while the counter is at or past maxVal, so the reward fires once
-			// per full bar; rewardHideWord subtracts maxVal to bring it back below.
+			// Runs when the counter is at or past maxVal; rewardHideWord pays for every full bar
+			// and keeps only the remainder, bringing it back below.
 			if (hideCounter >= maxVal) {
 			
 				GetComponent<Image> ().color = Color.white;
@@ -161,11 +161,11 @@ public class bookResize : MonoBehaviour
 
 		PlayerPrefs.SetInt ("pcurrentCoin", currentCoin);
 		PlayerPrefs.SetInt ("pscore", currentScore);
-		// Re-read from PlayerPrefs so the subtraction starts from the last saved count; with 15
-		// and maxVal 10 the bar keeps 5.
+		// Re-read from PlayerPrefs so the paid bars are taken from the last saved count; with 15
+		// or 25 and maxVal 10 the bar keeps 5.
 		hideCounter = PlayerPrefs.GetInt ("pHideCounters");
 
-		hideCounter -= maxVal;
+		hideCounter %= maxVal;
 		PlayerPrefs.SetInt ("pHideCounters", hideCounter);
 
 		bookSlider.GetComponent<Slider> ().value = hideCounter;

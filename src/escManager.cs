@@ -178,7 +178,7 @@ public class escManager : MonoBehaviour
 
 
         lastDay = PlayerPrefs.GetInt("pLastDay");
-        currentDay = System.DateTime.Now.Day;
+        currentDay = (System.DateTime.Now - System.DateTime.MinValue).Days;
         if (currentDay != lastDay)
         {
             print("work shaker");

@@ -702,8 +702,8 @@ public class gameManager : MonoBehaviour {
 					// from now on until the state changes.
 					curTime = maxLTime+0.001f;
 
-					timerText.GetComponent<Text> ().text = curTime.ToString ("00.0");
-					timeSlider.GetComponent<Slider> ().value = maxLTime;
+					timerText.GetComponent<Text> ().text = 0.ToString ("00.0");
+					timeSlider.GetComponent<Slider> ().value = 0;
 					Debug.Log ("Cur =");
 					timePausePanel.SetActive (true);
 					// The time-reset button is greyed out when the player cannot pay the 50 coins
@@ -1944,10 +1944,9 @@ public class gameManager : MonoBehaviour {
 		jvctList.GetComponent<horoof> ().WordState = 1;
 
 
-
+		UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
 		for (int j = 1; j < fullJavab.Length; j++) {
 			
-			UnityEngine.Random.seed = DateTime.Now.Second;
 			int Iran = jvctList.GetComponent<horoof> ().neighborList.Count;
 
 

@@ -157,7 +157,7 @@ public class timeManager : MonoBehaviour {
 							}else{
 								int seconds = (int)startDeltaTime.TotalSeconds;
 								strTime =seconds +" ثانیه تا لیگ بعدی";
-								if(startDeltaTime.Seconds <=0){
+								if(startDeltaTime.TotalSeconds <=0){
 									SceneManager.LoadScene("LevelManager");
 								}
 							}
@@ -180,7 +180,7 @@ public class timeManager : MonoBehaviour {
 							}else{
 								int seconds = (int)endDeltaTime.TotalSeconds;
 								strTime =seconds +" ثانیه تا اتمام لیگ";
-								if(endDeltaTime.Seconds <=0){
+								if(endDeltaTime.TotalSeconds <=0){
 									SceneManager.LoadScene("LevelManager");
 								}
 							}
@@ -200,7 +200,7 @@ public class timeManager : MonoBehaviour {
 							}else{
 								int seconds = (int)startDeltaTime.TotalSeconds;
 								strTime =seconds +" ثانیه تا لیگ بعدی";
-								if(startDeltaTime.Seconds <=0){
+								if(startDeltaTime.TotalSeconds <=0){
 									SceneManager.LoadScene("LevelManager");
 								}
 							}

@@ -26,13 +26,14 @@ void OnEnable(){
 	// Update is called once per frame
 	void Update () {
 
-	// A timer of exactly 0 means a reset. The button is grayed and a coroutine starts. The timer
-	// then grows, so this runs once per zeroTime call.
+	// A timer of exactly 0 means a reset. The button is grayed and the coroutine starts anew, the
+	// one from an earlier reset stopped. The timer then grows, so this runs once per zeroTime call.
 	if(timer == 0){
 			if (GetComponent<Button> ()) {
 				GetComponent<Button> ().enabled = false;
 				GetComponent<Image> ().color = Color.gray;
 			}
+		StopAllCoroutines();
 		StartCoroutine(buttonActiv());
 	}
 timer +=Time.deltaTime;

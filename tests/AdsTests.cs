@@ -87,9 +87,9 @@ namespace Tests
 			GameObject banner = UnityHost.Named("nativeBanner");
 			Assert.True(banner.activeSelf);
 			Assert.True(UnityHost.Named("nativeBannerImage").GetComponent<RawImage>().texture is Texture2D);
-			int shown = TapsellNBanner.nativeAd.shownCount;
 			UnityHost.Frame();
-			Assert.True(TapsellNBanner.nativeAd.shownCount > shown);
+			Assert.Equal(1, TapsellNBanner.nativeAd.shownCount);
+			Assert.Equal(1, TapsellNBanner2.nativeAd2.shownCount);
 			GameObject.Find("nativeBannerAd").GetComponent<TapsellNBanner>().clickNBanner();
 			GameObject.Find("nativeBanner2Ad").GetComponent<TapsellNBanner2>().clickNBanner();
 			Assert.Equal(1, TapsellNBanner.nativeAd.clickedCount);

@@ -37,7 +37,7 @@ namespace Tests
 			PlayerPrefs.SetInt("pChallangeEnd", 1);
 			Boot();
 			Assert.True(esc.shakerPanel.activeSelf);
-			Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("pLastDay"));
+			Assert.Equal((System.DateTime.Now - System.DateTime.MinValue).Days, PlayerPrefs.GetInt("pLastDay"));
 			Assert.Equal(0, PlayerPrefs.GetInt("pChallangeEnd"));
 			Assert.Equal(15, PlayerPrefs.GetInt("pTotalLevelOnlocked"));
 			string[] days = PlayerPrefs.GetString("pLevelNumberChalange").Split('-');

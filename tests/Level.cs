@@ -31,7 +31,7 @@ namespace Tests
 			FirstTap();
 		}
 
-		/// A stuck walk reloads the scene, and its random walk is seeded by the clock's second: run, in real time, until a puzzle stands.
+		/// A stuck walk reloads the scene for a new random walk: run, in real time, until a puzzle stands.
 		protected void WaitForPuzzle()
 		{
 			UnityHost.Frame();

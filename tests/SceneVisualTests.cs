@@ -65,6 +65,13 @@ namespace Tests
 			Assert.Equal(Color.white, button.GetComponent<Image>().color);
 			// 90 degrees a second, turning backwards.
 			Assert.InRange(GameObject.Find("loadingIcon").transform.localRotation.eulerAngles.z, 260f, 271f);
+			// A reset half-way through a second grays it for a whole second: the earlier wait is dropped.
+			UnityHost.Frames(30);
+			button.GetComponent<videoButton>().zeroTime();
+			UnityHost.Frames(40);
+			Assert.False(button.GetComponent<Button>().enabled);
+			UnityHost.Frames(25);
+			Assert.True(button.GetComponent<Button>().enabled);
 
 			// The finger draws a line while held, and the line goes when it lifts.
 			Open(3, 2);

@@ -588,7 +588,7 @@ public class LorbeTo : MonoBehaviour{
                     int tempSec = (int)(startDeltaTime.TotalSeconds);
                     strTime = tempSec + " ثانیه تا لیگ بعدی";
 
-                    if (startDeltaTime.Seconds <= 0)
+                    if (startDeltaTime.TotalSeconds <= 0)
                     {
                         strTime = " اختلال در دریافت اطلاعات لیگ";
                     }
@@ -625,7 +625,7 @@ public class LorbeTo : MonoBehaviour{
                     int tempSec = (int)(endDeltaTime.TotalSeconds);
                     strTime = tempSec + " ثانیه تا اتمام لیگ";
 
-                    if (endDeltaTime.Seconds <= 0)
+                    if (endDeltaTime.TotalSeconds <= 0)
                     {
                         strTime = " اختلال در دریافت اطلاعات لیگ";
                     }
@@ -660,7 +660,7 @@ public class LorbeTo : MonoBehaviour{
                     int tempSec = (int)(startDeltaTime.TotalSeconds);
                     strTime = tempSec + " ثانیه تا لیگ بعدی";
 
-                    if (startDeltaTime.Seconds <= 0)
+                    if (startDeltaTime.TotalSeconds <= 0)
                     {
                         strTime = " اختلال در دریافت اطلاعات لیگ";
                     }

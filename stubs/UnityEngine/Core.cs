@@ -178,6 +178,10 @@ namespace UnityEngine
 			if (!co.done) UnityHost.coroutines.Add(co);
 			return co;
 		}
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in UnityHost.coroutines.Where(c => c.owner == this)) c.done = true;
+		}
 		public static void print(object message) { Debug.Log(message); }
 	}
 

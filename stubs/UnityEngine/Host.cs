@@ -167,7 +167,7 @@ namespace UnityEngine
 		/// Its coroutines stop and OnDisable runs.
 		static void Disable(MonoBehaviour m)
 		{
-			foreach (Coroutine c in coroutines.Where(c => c.owner == m)) c.done = true;
+			m.StopAllCoroutines();
 			Call(m, "OnDisable");
 		}
 

@@ -111,6 +111,7 @@ namespace UnityEngine
 	{
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 	}
 
