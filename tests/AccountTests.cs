@@ -59,6 +59,9 @@ namespace Tests
 			UnityHost.Settle();
 			lt.onGetTopPlayers(1);
 			UnityHost.Settle();
+			// Opened again, the board lists the same rows once.
+			lt.onGetTopPlayers(1);
+			UnityHost.Settle();
 			rankItem[] rows = Enumerable.Range(0, lt.content.transform.childCount).Select(i => lt.content.transform.GetChild(i).GetComponent<rankItem>()).ToArray();
 			Assert.Equal(new[] { "reza", "sara" }, rows.Select(r => r.goUserText.text));
 			Assert.Equal(new[] { 1, 2 }, rows.Select(r => r.rank));

@@ -426,7 +426,7 @@ public class LorbeTo : MonoBehaviour{
 
         PlayerPrefs.SetInt("pUserLevel", userLevelCount);
 
-        totalLevelOnlocked += PlayerPrefs.GetInt("plastLevelOnlockedA1");
+        totalLevelOnlocked = PlayerPrefs.GetInt("plastLevelOnlockedA1");
         totalLevelOnlocked += PlayerPrefs.GetInt("plastLevelOnlockedA2");
         totalLevelOnlocked += PlayerPrefs.GetInt("plastLevelOnlockedA3");
         totalLevelOnlocked += PlayerPrefs.GetInt("plastLevelOnlockedA4");
@@ -945,6 +945,8 @@ public class LorbeTo : MonoBehaviour{
 			if ( response.success ) {
 				if ( response.message != string.Empty ) {
 					Debug.Log ( response.message );
+					loginErrorText.text = response.message;
+					loginErrorPanel.SetActive(true);
 				} else {
 					response.isLogin = true;
 					savePlayer ( response );
@@ -973,9 +975,13 @@ public class LorbeTo : MonoBehaviour{
 				}
 			} else {
 				Debug.Log ( "An error occured" );
+				loginErrorText.text = response.message;
+				loginErrorPanel.SetActive(true);
 			}
 		} else {
 			Debug.Log ( "An error occured." );
+			loginErrorText.text = w.error;
+			loginErrorPanel.SetActive(true);
 		}
 	}
 
@@ -1032,6 +1038,8 @@ public class LorbeTo : MonoBehaviour{
         {
             var jsonNode = SimpleJSON.JSON.Parse(w.text);
 
+            for (int i = 0; i < contentParent.transform.childCount; i++)
+                Destroy(contentParent.transform.GetChild(i).gameObject);
             for (int i = 0; i < jsonNode.Count; i++)
             {
                 playersList.Add(new TopPlayers(jsonNode[i]["userId"], i + 1, Convert.ToInt32((string)jsonNode[i]["leaderValue"])));
