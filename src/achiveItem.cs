@@ -746,12 +746,12 @@ public class achiveItem : MonoBehaviour {
         // achiveIndexCheker returns 2 for this index.
         rewardButton.GetComponent<Button>().enabled = false;
         // Throws if no object named "typoParent" is active in the scene.
-        GameObject toryParent1 = GameObject.Find("typoParent");
-        Vector3 spawnposi = toryParent1.transform.localPosition + new Vector3(0, 100, 0);
-        GameObject typo1 = Instantiate(pop, toryParent1.transform.position, Quaternion.identity);
-        typo1.transform.SetParent(toryParent1.transform);
+        GameObject typoParent = GameObject.Find("typoParent");
+        Vector3 spawnposi = typoParent.transform.localPosition + new Vector3(0, 100, 0);
+        GameObject typo = Instantiate(pop, typoParent.transform.position, Quaternion.identity);
+        typo.transform.SetParent(typoParent.transform);
         // The popup removes itself after 3 seconds.
-        Destroy(typo1, 3);
+        Destroy(typo, 3);
         this.GetComponent<RectTransform>().SetAsLastSibling();
         // This overrides the gray set above, so the final look matches the claimed state used in
         // chekItem.

@@ -812,10 +812,10 @@ public class gameManager : MonoBehaviour {
 
 			if (videoHelpButton && videoHelpButton.GetComponent<videoHelpActive> ().touchselected == 0) {
 
-				Vector2 tempFirst = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
-				Vector2 tempfirst2 = Camera.main.ScreenToWorldPoint (tempFirst);
+				Vector2 screenPos = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
+				Vector2 touchPos = Camera.main.ScreenToWorldPoint (screenPos);
 
-				vidBDIst = Vector2.Distance ((Vector2)videoHelpButton.transform.position, tempfirst2);
+				vidBDIst = Vector2.Distance ((Vector2)videoHelpButton.transform.position, touchPos);
 
 				if (vidBDIst < 0.4 && vidBDIst > 0.001) {
 
@@ -1937,52 +1937,52 @@ public class gameManager : MonoBehaviour {
 
 
 
-		string horoof = string.Empty;
-		int jType = StartCell;
-		jACell.Add (jType);
-		GameObject jvctList = javabLockList [jType];
-		jvctList.GetComponent<horoof> ().WordState = 1;
+		string fillerHarf = string.Empty;
+		int cellIndex = StartCell;
+		jACell.Add (cellIndex);
+		GameObject currentCell = javabLockList [cellIndex];
+		currentCell.GetComponent<horoof> ().WordState = 1;
 
 
 		UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
 		for (int j = 1; j < fullJavab.Length; j++) {
 			
-			int Iran = jvctList.GetComponent<horoof> ().neighborList.Count;
+			int neighborCount = currentCell.GetComponent<horoof> ().neighborList.Count;
 
 
-			int rr;
+			int neighborIndex;
 
-			int di=0;
+			int redraws=0;
 
-			for (int i = 0; i < Iran; i++) {
+			for (int i = 0; i < neighborCount; i++) {
 
 
-				int Iran2 = Iran * 100;
+				int neighborRange = neighborCount * 100;
 
 				// Drawing from 0 to n*100 and dividing by 100 gives a neighbour index from 0 to
 				// n-1. For example n = 3 gives 0 to 299, then 0 to 2.
-				rr = UnityEngine.Random.Range (0, Iran2);
-				rr = rr / 100;
+				neighborIndex = UnityEngine.Random.Range (0, neighborRange);
+				neighborIndex = neighborIndex / 100;
 
-				int comper = jvctList.GetComponent<horoof> ().neighborList [rr];
+				int neighborCell = currentCell.GetComponent<horoof> ().neighborList [neighborIndex];
 
-				if (javabLockList [comper].GetComponent<horoof> ().WordState == 0) {
-					jType = comper;
+				if (javabLockList [neighborCell].GetComponent<horoof> ().WordState == 0) {
+					cellIndex = neighborCell;
 					
-					jvctList = javabLockList [jType];
-					jvctList.GetComponent<horoof> ().WordState = 1;
+					currentCell = javabLockList [cellIndex];
+					currentCell.GetComponent<horoof> ().WordState = 1;
 
-					int co = 0;
+					int differentCells = 0;
 
 					// A cell is added to the path only if it is not already in it. The inner loop
 					// then stops so one letter is placed per step.
 					for (int k = 0; k < jACell.Count; k++) {
-						if (jACell [k] != jType) {
-							co++;
+						if (jACell [k] != cellIndex) {
+							differentCells++;
 
-							if (co == jACell.Count) {
-								jACell.Add (jType);
-								i = Iran;
+							if (differentCells == jACell.Count) {
+								jACell.Add (cellIndex);
+								i = neighborCount;
 							}
 						}
 					}
@@ -1993,8 +1993,8 @@ public class gameManager : MonoBehaviour {
 					
 					// When a neighbour is already used, up to five redraws are allowed, reusing
 					// the same loop slot.
-					if (di < 5) {
-						di++;
+					if (redraws < 5) {
+						redraws++;
 						i--;
 
 
@@ -2032,8 +2032,8 @@ public class gameManager : MonoBehaviour {
 			
 			if (javabLockList [i].GetComponent<horoof> ().WordState == 0) {
 
-				horoof= javabLockList [i].GetComponent<horoof> ().horoofAll [UnityEngine.Random.RandomRange(0,34)];
-				javabLockList [i].GetComponent<horoof> ().harf=horoof.ToString ();
+				fillerHarf= javabLockList [i].GetComponent<horoof> ().horoofAll [UnityEngine.Random.RandomRange(0,34)];
+				javabLockList [i].GetComponent<horoof> ().harf=fillerHarf.ToString ();
 
 
 				// Filler cells become the pool used by the wrong-letter, refresh and video hints.

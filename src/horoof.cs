@@ -225,8 +225,8 @@ public class horoof : MonoBehaviour
         {
             // Neighbour indices point into the game manager's javabLockList, so every index must
             // be in range or this throws.
-            GameObject temp = gManager.GetComponent<gameManager>().javabLockList[neighborList[i]];
-            if (temp.GetComponent<horoof>().WordState == 0)
+            GameObject neighborCell = gManager.GetComponent<gameManager>().javabLockList[neighborList[i]];
+            if (neighborCell.GetComponent<horoof>().WordState == 0)
             {
                 activeNeighbor.Add(neighborList[i]);
             }
@@ -264,49 +264,49 @@ public class horoof : MonoBehaviour
 
         if (upState == 1)
         {
-            int delj = javabNum - tabsize;
-            neighborList.Add(delj);
+            int neighborCell = javabNum - tabsize;
+            neighborList.Add(neighborCell);
         }
         if (rightState == 1)
         {
-            int delj = javabNum - 1;
-            neighborList.Add(delj);
+            int neighborCell = javabNum - 1;
+            neighborList.Add(neighborCell);
         }
         if (leftState == 1)
         {
-            int delj = javabNum + 1;
-            neighborList.Add(delj);
+            int neighborCell = javabNum + 1;
+            neighborList.Add(neighborCell);
         }
         if (downState == 1)
         {
-            int delj = javabNum + tabsize;
-            neighborList.Add(delj);
+            int neighborCell = javabNum + tabsize;
+            neighborList.Add(neighborCell);
         }
         if (upRight == 1)
         {
-            int delj = javabNum - tabsize - 1;
+            int neighborCell = javabNum - tabsize - 1;
             // A negative index is only printed, yet it is still added and will fail the lookup in
             // activeNeiChekd.
-            if (delj < 0) { print(" numadd  error =" + delj + " and tabsize = " + tabsize); }
-            neighborList.Add(delj);
+            if (neighborCell < 0) { print(" numadd  error =" + neighborCell + " and tabsize = " + tabsize); }
+            neighborList.Add(neighborCell);
         }
         if (upLeft == 1)
         {
-            int delj = javabNum - tabsize + 1;
-            if (delj < 0) { print(" numadd  error"); }
-            neighborList.Add(delj);
+            int neighborCell = javabNum - tabsize + 1;
+            if (neighborCell < 0) { print(" numadd  error"); }
+            neighborList.Add(neighborCell);
         }
         if (downRight == 1)
         {
-            int delj = javabNum + tabsize - 1;
-            if (delj < 0) { print(" numadd  error"); }
-            neighborList.Add(delj);
+            int neighborCell = javabNum + tabsize - 1;
+            if (neighborCell < 0) { print(" numadd  error"); }
+            neighborList.Add(neighborCell);
         }
         if (downLeft == 1)
         {
-            int delj = javabNum + tabsize + 1;
-            if (delj < 0) { print(" numadd  error"); }
-            neighborList.Add(delj);
+            int neighborCell = javabNum + tabsize + 1;
+            if (neighborCell < 0) { print(" numadd  error"); }
+            neighborList.Add(neighborCell);
         }
 
     }

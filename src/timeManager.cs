@@ -354,9 +354,9 @@ GameObject p = Instantiate(pop, parenterLeagueReward.transform.position,Quaterni
 
 		// Ranks 1 to 4 each have their own counter. Ranks 5 to 7 share one counter.
 		if(playerRank == 1){
-			int fistPlace = PlayerPrefs.GetInt("pFirstInLeague");
-			fistPlace++;
-				PlayerPrefs.SetInt("pFirstInLeague",fistPlace);
+			int firstPlace = PlayerPrefs.GetInt("pFirstInLeague");
+			firstPlace++;
+				PlayerPrefs.SetInt("pFirstInLeague",firstPlace);
 
 		}
 

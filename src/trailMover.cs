@@ -31,8 +31,8 @@ public float minDist;
 			return;
 		}
 
-float disHoldeR = Vector3.Distance (transform.position, jTarget.transform.position);
-		if(disHoldeR <= minDist){
+float dist = Vector3.Distance (transform.position, jTarget.transform.position);
+		if(dist <= minDist){
 			Destroy(this.gameObject);
 			jTarget.SendMessage("resizeBookIcon");
 		}
