@@ -165,7 +165,7 @@ public class LevCreat : MonoBehaviour {
 				// minColumn 7 that gives 4 x 6 = 24, matching the 24-per-page numbering used by
 				// the paging methods.
 				for (int j = 1; j < minColumn; j++) {
-					GameObject button = Instantiate (levPref) as GameObject;
+					GameObject button = Instantiate (levPref);
 					levels.Add (button);
 					float levPrefX = levPref.transform.position.x;
 					float levPrefY = levPref.transform.position.y;
@@ -180,7 +180,7 @@ public class LevCreat : MonoBehaviour {
 					button.transform.localPosition = levPref.transform.position + new Vector3 (j * levPrefWidth * xOffset, i * -levPrefHeight * yOffset, -1f);
 					// worldPositionStays is true, so the position set above is kept while the
 					// button is reparented.
-					button.transform.SetParent ((RectTransform)parentPanel, true);
+					button.transform.SetParent (parentPanel, true);
 					nameFirst++;
 					button.name = "level_" + nameFirst;
 					button.GetComponent<LevelSet> ().levNum = nameFirst;

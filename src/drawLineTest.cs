@@ -54,7 +54,7 @@ public class drawLineTest : MonoBehaviour {
 				mouseWorld = Camera.main.ScreenToWorldPoint(mousePos);
 
 
-				liner = (GameObject)Instantiate (linePrefab);
+				liner = Instantiate (linePrefab);
 				print ("firstWorked ");
 
 

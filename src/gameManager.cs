@@ -526,7 +526,7 @@ public class gameManager : MonoBehaviour {
 		if (javabha.Count < 4) {
 			icount = javabha.Count;	
 		} else {
-			icount = ((int)(((fullLength + maxJvab) / ((float)jcount+0.01f))))+1;
+			icount = (int)((fullLength + maxJvab) / (jcount + 0.01f)) + 1;
 
 		}
 		iOffset = 1.6f;
@@ -815,7 +815,7 @@ public class gameManager : MonoBehaviour {
 				Vector2 screenPos = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 				Vector2 touchPos = Camera.main.ScreenToWorldPoint (screenPos);
 
-				vidBDIst = Vector2.Distance ((Vector2)videoHelpButton.transform.position, touchPos);
+				vidBDIst = Vector2.Distance (videoHelpButton.transform.position, touchPos);
 
 				if (vidBDIst < 0.4 && vidBDIst > 0.001) {
 
@@ -1632,7 +1632,7 @@ public class gameManager : MonoBehaviour {
 	{ //start
 		int code = 0;
 		Vector3 pivot1 = pivotPos [0];
-		float cellSize=3.9f/((float)tabSize*2);
+		float cellSize=3.9f/(tabSize*2);
 		for (int i = 0; i < tabSize; i++) {
 			for (int j = 0; j < tabSize; j++) {
 				float valI = i * 1.9f;
@@ -1645,7 +1645,7 @@ public class gameManager : MonoBehaviour {
 
 				harfClone.transform.position = new Vector3 (pivot1.x - (valJ * cellSize + cellSize), pivot1.y - (valI * cellSize + cellSize), -0.1f);
 
-				float scaleV = 3f / (float)tabSize / 2.1f;
+				float scaleV = 3f / tabSize / 2.1f;
 				harfClone.transform.SetParent (this.transform,true);
 				harfClone.GetComponent<horoof> ().firstScale = scaleV;
 
@@ -1698,7 +1698,7 @@ public class gameManager : MonoBehaviour {
 		}
 
 		Vector3 pivot1 = pivotPos [2];
-		float javabcellSize = 4.33f / ((float)jcount);
+		float javabcellSize = 4.33f / jcount;
 		int missCell = 0;
 		float replus = 0;
 
@@ -1713,7 +1713,7 @@ public class gameManager : MonoBehaviour {
 
 			if (missCell > 0) {
 				
-				colSoom = (colSoom+(float)((((float)missCell/2)*(float)javabcellSize)));
+				colSoom = colSoom + (float)missCell / 2 * javabcellSize;
 			}
 
 			if (replus > 0) {
@@ -1742,8 +1742,8 @@ public class gameManager : MonoBehaviour {
 						javabFull.Add (javabClone);
 
 
-						javabClone.transform.position = new Vector3 (pivot1.x - ((float)j * javabcellSize) - colSoom, pivot1.y - ((float)i * javabcellSize) - rowSoom, 0);
-						harfClone2.transform.position = new Vector3 (pivot1.x - ((float)j * javabcellSize) - colSoom, pivot1.y - ((float)i * javabcellSize) - rowSoom, -.05f);
+						javabClone.transform.position = new Vector3 (pivot1.x - (j * javabcellSize) - colSoom, pivot1.y - (i * javabcellSize) - rowSoom, 0);
+						harfClone2.transform.position = new Vector3 (pivot1.x - (j * javabcellSize) - colSoom, pivot1.y - (i * javabcellSize) - rowSoom, -.05f);
 						harfClone2.GetComponent<horoof> ().typeHarf = 0;
 						harfClone2.SetActive (false);
 						rahnamaJavab.Add (harfClone2);

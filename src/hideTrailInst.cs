@@ -30,7 +30,7 @@ public class hideTrailInst : MonoBehaviour
     public void trailInst()
     {
         // The AudioSource is fetched in Start, so calling this before Start throws.
-        GameObject trailInstSource = (GameObject)Instantiate(trailPrefab, transform.position, Quaternion.identity);
+        GameObject trailInstSource = Instantiate(trailPrefab, transform.position, Quaternion.identity);
         trailInstSource.transform.parent = transform;
         winAudio.PlayOneShot(truSound);
     }
