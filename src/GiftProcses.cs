@@ -161,12 +161,11 @@ public class GiftProcses : MonoBehaviour
 
     public void RewardPop()
     {
-        GameObject tempParen = parenPop;
-        GameObject popUp = Instantiate(winPrefab, tempParen.transform.position, Quaternion.identity);
+        GameObject popUp = Instantiate(winPrefab, parenPop.transform.position, Quaternion.identity);
         // The tiny scale and local z of -1 put the pop-up in front of its parent; it is removed
         // after 2.5 seconds.
         popUp.transform.localScale = new Vector3(0.007f, 0.007f, 0.007f);
-        popUp.transform.SetParent(tempParen.transform);
+        popUp.transform.SetParent(parenPop.transform);
         popUp.transform.localPosition = new Vector3(0, 0, -1);
         Destroy(popUp, 2.5f);
 

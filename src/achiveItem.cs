@@ -747,7 +747,6 @@ public class achiveItem : MonoBehaviour {
         rewardButton.GetComponent<Button>().enabled = false;
         // Throws if no object named "typoParent" is active in the scene.
         GameObject typoParent = GameObject.Find("typoParent");
-        Vector3 spawnposi = typoParent.transform.localPosition + new Vector3(0, 100, 0);
         GameObject typo = Instantiate(pop, typoParent.transform.position, Quaternion.identity);
         typo.transform.SetParent(typoParent.transform);
         // The popup removes itself after 3 seconds.

@@ -182,20 +182,18 @@ public class bookResize : MonoBehaviour
 		if (gManager.GetComponent<gameManager> ().gameType == 2) {
 			rewPop.SetActive (true);
 		}
-		GameObject c2 =coinParentPop;
-		GameObject clone = Instantiate (winPopPrefab, c2.transform.position, Quaternion.identity);
+		GameObject clone = Instantiate (winPopPrefab, coinParentPop.transform.position, Quaternion.identity);
 		clone.transform.localScale = new Vector3 (0.007f, 0.007f, 0.007f);
-		clone.transform.SetParent (c2.transform);
+		clone.transform.SetParent (coinParentPop.transform);
 		clone.transform.localPosition = new Vector3 (0, 0, -1);
 
 		Destroy (clone, 2.5f);
 
-		GameObject c3 = scoreParentPop;
 		// Spawned at the coin anchor's position, then moved by the local position set after
 		// reparenting under the score anchor.
-		GameObject clone3 = Instantiate (winPopPrefabScore, c2.transform.position, Quaternion.identity);
+		GameObject clone3 = Instantiate (winPopPrefabScore, coinParentPop.transform.position, Quaternion.identity);
 		clone3.transform.localScale = new Vector3 (0.007f, 0.007f, 0.007f);
-		clone3.transform.SetParent (c3.transform);
+		clone3.transform.SetParent (scoreParentPop.transform);
 		clone3.transform.localPosition = new Vector3 (0, 0, -1);
 
 		Destroy (clone3, 2.5f);

@@ -232,8 +232,7 @@ public class escManager : MonoBehaviour
             curWordText = allWordsText[i].text.Split(new char[] { '\n' });
             levelCount[i] = curWordText.Length;
 
-            int cX = levelCount[i];
-            levelNumber[i] = UnityEngine.Random.Range(15, cX - 5);
+            levelNumber[i] = UnityEngine.Random.Range(15, levelCount[i] - 5);
             levelNumberString = levelNumberString + levelNumber[i];
             levelNumberString = levelNumberString + "-";
         }
@@ -280,7 +279,6 @@ public class escManager : MonoBehaviour
   
     public void leagueChekerFunc()
     {
-        string ID = "YOUR_LEADERBOARD_ID";
         if (PlayerPrefs.GetInt("pTotalLevelOnlocked")> 74)
         {
             leaguePanel.SetActive(true);

@@ -578,8 +578,7 @@ public class gameManager : MonoBehaviour {
 
 		for (int i = 0; i < javabha.Count; i++) {
 			for (int j = 0; j < javabha [i].Length; j++) {
-				string tempj= javabha [i] ;
-				cuJavab += tempj [j];
+				cuJavab += javabha [i] [j];
 
 			}
 			cuJavab += "-";
@@ -2110,14 +2109,14 @@ public class gameManager : MonoBehaviour {
 		for (int i = 0; i < levelType; i++) {
 			if (i == levelType - 1) {
 
-				string tempJ = allWords [i + levCount];
-				string tempJ2=string.Empty;
-				for (int k = 0; k < tempJ.Length - 1; k++) {
-					tempJ2 += tempJ [k];
+				string lastWord = allWords [i + levCount];
+				string lastAnswer=string.Empty;
+				for (int k = 0; k < lastWord.Length - 1; k++) {
+					lastAnswer += lastWord [k];
 				}
 
 
-				javabha.Add (tempJ2);
+				javabha.Add (lastAnswer);
 				DJavabha.Add (",");
 				javabState.Add (0);
 			
