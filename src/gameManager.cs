@@ -2244,17 +2244,17 @@ public class gameManager : MonoBehaviour {
 
 				} else {
 
-					int countProfe = 0;
+					int differentCount = 0;
 					for (int j = 0; j < randNumlist.Count; j++) {
 						
 						if (ranNum != randNumlist [j]) {
-							countProfe++;
+							differentCount++;
 						}
 
 
 					}
 
-					if (countProfe == randNumlist.Count) {
+					if (differentCount == randNumlist.Count) {
 						
 						randNumlist.Add (ranNum);
 						i++;
@@ -2299,15 +2299,15 @@ public class gameManager : MonoBehaviour {
 		grayObj (oneDorostButtonImage1);
 		grayObj (oneDorostButtonImage2);
 		disableObj (oneDorostButton);
-		int rSeed = 0;
+		int randWord = 0;
 
 
 		int lockSelect = 0;
 
 		while(lockSelect!=1) {
-			rSeed = UnityEngine.Random.Range (0, javabha.Count);
+			randWord = UnityEngine.Random.Range (0, javabha.Count);
 
-			if (javabState [rSeed] == 0) {
+			if (javabState [randWord] == 0) {
 
 				lockSelect = 1;
 
@@ -2317,9 +2317,9 @@ public class gameManager : MonoBehaviour {
 
 		int javabLength = 0;
 
-			if (rSeed > 0) {
+			if (randWord > 0) {
 
-				for (int i = 0; i < rSeed; i++) {
+				for (int i = 0; i < randWord; i++) {
 
 					javabLength += javabha [i].Length;
 
@@ -2330,9 +2330,9 @@ public class gameManager : MonoBehaviour {
 
 			}
 
-		print ("randseed = " + rSeed + " jstart = " + javabLength);
+		print ("randseed = " + randWord + " jstart = " + javabLength);
 
-		for (int i = javabLength; i < javabLength + javabha [rSeed].Length; i++) {
+		for (int i = javabLength; i < javabLength + javabha [randWord].Length; i++) {
 			if (rahnamaJavab [i].GetComponent<horoof> ().touchSelected == 0) {
 
 				
@@ -2388,24 +2388,24 @@ public class gameManager : MonoBehaviour {
 
 
 		freeHelpCount = PlayerPrefs.GetInt ("pFreeHelpCount");
-		int rSeed = 0;
+		int randSlot = 0;
 		if (freeHelpCount > 0) {
-			int dd = 0, start = 0;
-			while (dd == 0) {
+			int revealed = 0, draws = 0;
+			while (revealed == 0) {
 
-				rSeed = UnityEngine.Random.Range (0, rahnamaJavab.Count);
-				if (rahnamaJavab [rSeed].GetComponent<horoof> ().touchSelected == 0 &
-				    rahnamaJavab [rSeed].GetComponent<horoof> ().cellState == 0) {
+				randSlot = UnityEngine.Random.Range (0, rahnamaJavab.Count);
+				if (rahnamaJavab [randSlot].GetComponent<horoof> ().touchSelected == 0 &
+				    rahnamaJavab [randSlot].GetComponent<horoof> ().cellState == 0) {
 
 					GameObject clone = Instantiate (dorostPrefab, helpSource.transform.position, Quaternion.identity);
-					clone.GetComponent<instMover> ().jTarget = rahnamaJavab [rSeed];
+					clone.GetComponent<instMover> ().jTarget = rahnamaJavab [randSlot];
 					freeHelpCount--;
 					PlayerPrefs.SetInt ("pFreeHelpCount", freeHelpCount);
-					dd = 1;
+					revealed = 1;
 					coinRemove (0,1);
 				}
-				start++;
-				if (javabFull.Count <= start) {
+				draws++;
+				if (javabFull.Count <= draws) {
 					break;
 				}
 			}
